@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class BarrelButton : MonoBehaviour {
+	public bool pressed;
+
+	void OnMouseDown() {
+		pressed = true;
+	}
+}
