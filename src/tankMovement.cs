@@ -56,6 +56,9 @@ public class tankMovement : MonoBehaviour {
 	 
 	// Update is called once per frame 
 	void Update () { 
+		if (!alive) { 
+			return; 
+		} 
 		//Move to the right 
 		if (Input.GetKey(KeyCode.RightArrow) || RightButton.GetComponent<RightButton>().pressed) { 
 			// Moving right keeps the barrel raised if it was raised, but always turns the tank to

@@ -95,7 +95,10 @@ public class JobTests {
 		Assert.Equal(played + 1, PlayerPrefs.GetInt("playCounter", 0));
 		Assert.Equal(X("Tank") + 6, X("GameOver"), 3);
 		Assert.Equal(2, GameObject.Find("GameOver").transform.position.y, 3);
-		Frames(55);
+		float x = X("Tank");
+		Frames(55, KeyCode.RightArrow, KeyCode.Space);
+		Assert.Equal(x, X("Tank"));
+		Assert.Null(GameObject.Find("Bullet"));
 		Assert.NotEmpty(Engine.objects);
 		Frames(10);
 		Assert.Equal(4, Application.loadedLevel);
