@@ -181,7 +181,7 @@ public class tankMovement : MonoBehaviour {
 	 
 	IEnumerator waitThenEndLevel() { 
 		// The one-second wait lets the game-over sound and marker show before the scene changes.
-		yield return new WaitForSeconds(((float)1)); 
+		yield return new WaitForSeconds(1); 
 		if (cameraScript.hasBeatenHighscore()) { 
 			Application.LoadLevel(4); 
 		} 
