@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 // The stand-in's scene is static: the tests stay in one class, which xunit runs in turn.
-public class JobTests {
+public class GameTests {
 	static void Frames(int count, params KeyCode[] keys) {
 		for (; count > 0; count--) {
 			Engine.Frame(keys);
